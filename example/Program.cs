@@ -12,15 +12,12 @@ CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Scenes.Register();
 Application.LoadLevel(0);
 Engine.Wait(1 / 60f);
-string line;
-while ((line = Console.ReadLine()) != null)
+for (string line; (line = Console.ReadLine()) != null; Console.WriteLine(Scenes.Status()))
 {
     var word = line.Split(' ');
     switch (word[0])
     {
-        case "left":
-        case "right":
-        case "stop":
+        case "left": case "right": case "stop":
             Input.axes["Horizontal"] = word[0] == "left" ? -1 : word[0] == "right" ? 1 : 0;
             break;
         case "touch":
@@ -36,10 +33,9 @@ while ((line = Console.ReadLine()) != null)
             Engine.Wait(float.Parse(word[1]));
             break;
         case "list":
-            foreach (var o in Engine.objects.Where(o => o.activeSelf))
+            foreach (var o in Engine.Active())
             {
-                var t = o.transform;
-                Console.WriteLine($"{o.name} tag={o.tag} x={t.position.x:0.00} y={t.position.y:0.00} scale={t.localScale.x:0.00}");
+                Console.WriteLine($"{o.name} tag={o.tag} x={o.transform.position.x:0.00} y={o.transform.position.y:0.00} scale={o.transform.localScale.x:0.00}");
             }
             break;
         default:
@@ -47,23 +43,21 @@ while ((line = Console.ReadLine()) != null)
             Engine.Wait(1 / 60f);
             break;
     }
-    Console.WriteLine(Scenes.Status());
 }
 
 public static class Scenes
 {
     public static void Register() => Engine.scenes = new() { ("Menu", Menu), ("Jeu", Jeu), ("Regles", Menu) };
 
-    public static string Status() =>
-        $"{SceneManager.GetActiveScene().name} score={Text("ScoreText")} lives={Text("TextVie")} " +
+    public static string Status() => $"{SceneManager.GetActiveScene().name} score={Text("ScoreText")} lives={Text("TextVie")} " +
         $"x={GameObject.Find("Mumu")?.transform.position.x.ToString("0.00")} paused={AudioListener.pause}";
 
     static string Text(string name) => GameObject.Find(name)?.GetComponent<Text>().text;
 
-    static GameObject Add(string name, float x = 0, float y = 0)
+    static GameObject Add(string name, float y = 0)
     {
         var o = new GameObject(name);
-        o.transform.position = new Vector3(x, y, 0);
+        o.transform.position = new Vector3(0, y, 0);
         return o;
     }
 
@@ -82,30 +76,28 @@ public static class Scenes
         fond.AddComponent<Backgroud>();
         Add("ScoreText").AddComponent<Text>();
         Add("TextVie").AddComponent<Text>();
-        var mumu = Add("Mumu", 0, -3.5f);
+        var mumu = Add("Mumu", -3.5f);
         mumu.AddComponent<Rigidbody2D>().gravityScale = 0;
         mumu.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
         mumu.AddComponent<Animator>();
         mumu.AddComponent<Score>();
         mumu.AddComponent<Mouvement>();
         mumu.AddComponent<Bounds>();
-        var collector = Add("Collector", 0, -6);
+        var collector = Add("Collector", -6);
         collector.AddComponent<BoxCollider2D>().size = new Vector2(30, 1);
         collector.AddComponent<Collector>();
-        var spawner = Add("Spawner", 0, 6);
+        var spawner = Add("Spawner", 6);
         spawner.AddComponent<BoxCollider2D>();
-        // Filled as the scene file fills the serialized field.
-        typeof(Spawner).GetField("Objects", BindingFlags.Instance | BindingFlags.NonPublic)
-            .SetValue(spawner.AddComponent<Spawner>(), new[] { "Badgrade", "Goodgrade", "Marron", "Pierre", "Chocolat" }.Select(Prefab).ToArray());
-    }
-
-    static GameObject Prefab(string tag)
-    {
-        var o = Add(tag);
-        o.tag = tag;
-        o.SetActive(false);
-        o.AddComponent<Rigidbody2D>();
-        o.AddComponent<BoxCollider2D>();
-        return o;
+        // Filled as the scene file fills the serialized field, with prefabs left out of play.
+        typeof(Spawner).GetField("Objects", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(spawner.AddComponent<Spawner>(),
+            new[] { "Badgrade", "Goodgrade", "Marron", "Pierre", "Chocolat" }.Select(tag =>
+            {
+                var prefab = Add(tag);
+                prefab.tag = tag;
+                prefab.SetActive(false);
+                prefab.AddComponent<Rigidbody2D>();
+                prefab.AddComponent<BoxCollider2D>();
+                return prefab;
+            }).ToArray());
     }
 }
