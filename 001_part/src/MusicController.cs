@@ -14,11 +14,11 @@ public class MusicController : MonoBehaviour {
 	    // AudioListener.pause affects all audio.
 	    if (PauseMusic)
         {
-            AudioListener.pause = false;
+            AudioListener.pause = true;
         }
         else
         {
-            AudioListener.pause = true;
+            AudioListener.pause = false;
         }
 	}
 }
