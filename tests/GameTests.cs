@@ -100,6 +100,7 @@ public class GameTests
         Assert.StartsWith("Jeu score=1 lives=3", Drop("Chocolat"));
         Assert.StartsWith("Jeu score=2 lives=3", Drop("Badgrade"));
         Assert.StartsWith("Jeu score=2 lives=2", Drop("Marron"));
+        Assert.Equal("Manger", GameObject.Find("Mumu").GetComponent<Animator>().state);
         Assert.StartsWith("Jeu score=2 lives=1", Drop("Goodgrade"));
         Assert.StartsWith("Jeu score=3 lives=2", Drop("Chocolat"));
         Drop("Pierre");

@@ -49,7 +49,7 @@ public class Score : MonoBehaviour
             anim.Play("Manger");
         }
 
-        if (target.tag == "Marron")
+        else if (target.tag == "Marron")
         {
             target.gameObject.SetActive(false);
             vies--;
@@ -57,7 +57,7 @@ public class Score : MonoBehaviour
             anim.Play("Manger");
         }
 
-        if (target.tag == "Badgrade")
+        else if (target.tag == "Badgrade")
         {
             target.gameObject.SetActive(false);
             score++;
@@ -65,14 +65,14 @@ public class Score : MonoBehaviour
             anim.Play("Manger");
         }
 
-        if (target.tag == "Goodgrade")
+        else if (target.tag == "Goodgrade")
         {
             target.gameObject.SetActive(false);
             vies--;
             TextVie.text = vies.ToString();
             anim.Play("Manger");
         }
-        if (target.tag == "Chocolat")
+        else if (target.tag == "Chocolat")
         {
             target.gameObject.SetActive(false);
             score++;
