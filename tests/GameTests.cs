@@ -121,6 +121,11 @@ public class GameTests
         Assert.Equal(100, Mumu.position.y);
         Engine.Wait(0.2f);
         Assert.StartsWith("Jeu score=0 lives=3", Scenes.Status());
+        Score.vies = 1;
+        new GameObject("Badgrade") { tag = "Badgrade" }.AddComponent<BoxCollider2D>().transform.position = new Vector3(0, -6, 0);
+        Assert.StartsWith("Jeu score=0 lives=-1", Drop("Marron"));
+        Engine.Wait(0.6f);
+        Assert.StartsWith("Jeu score=0 lives=3", Scenes.Status());
     }
 
     [Fact]

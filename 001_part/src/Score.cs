@@ -30,8 +30,8 @@ public class Score : MonoBehaviour
 
     void Update ()
     {
-        // Checks for exactly zero, so a count that goes below zero never triggers this.
-        if (vies == 0)
+        // Two hits in one frame can take the count below zero.
+        if (vies <= 0)
     { transform.position = new Vector2(0, 100);
             StartCoroutine(RestartGame());
         }

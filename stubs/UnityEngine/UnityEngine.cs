@@ -98,7 +98,6 @@ public class Object
     {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
         copy.transform.position = position;
-        copy.transform.localScale = original.transform.localScale;
         foreach (var c in original.components)
         {
             var k = (Component)c.MemberwiseClone();
