@@ -21,10 +21,8 @@ public class Score : MonoBehaviour
         score = 0;
         anim = GetComponent<Animator>();
         scoreText = GameObject.Find("ScoreText").GetComponent<Text>();
-        scoreText.text = "0";
         scoreText.text = score.ToString();
         TextVie = GameObject.Find("TextVie").GetComponent<Text>();
-        TextVie.text = "3";
         TextVie.text = vies.ToString();
     }
 
